@@ -14,6 +14,7 @@ public class s1_manager : MonoBehaviour {
 	void Start () {
         AdsManagerIxledex.Instace.ShowInterstitial(); 
 		Time.timeScale = 1;
+		StartCoroutine(wait());
 }
 	
 	// Update is called once per frame
