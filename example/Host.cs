@@ -11,8 +11,8 @@ using UnityEngine.UI;
 
 public class Host {
 
-	public const float step = 1f / 64;
-	public static readonly string[] scenes = { "menu", "", "", "level_A1", "level_B2", "level_C3", "level_D4", "level_E5" };
+	const float step = 1f / 64;
+	static readonly string[] scenes = { "menu", "", "", "level_A1", "level_B2", "level_C3", "level_D4", "level_E5" };
 	static readonly Type[] managers = { typeof(level_A1manager), typeof(level_B2manager), typeof(level_c3manager), typeof(level_D4manager), typeof(level_E5manager) };
 	static readonly Type[] gates = { null, typeof(level_b), typeof(level_C), typeof(level_D), null };
 	static readonly Type[] edges = { null, typeof(restart_B), typeof(restart_C), typeof(restart_D), typeof(restart_E) };
@@ -22,7 +22,7 @@ public class Host {
 		{ "GameOverMenu", new Texture2D { name = "GameOverMenu" } },
 	};
 
-	public readonly List<GameObject> objects = new List<GameObject>();
+	readonly List<GameObject> objects = new List<GameObject>();
 	readonly List<GameObject> panels = new List<GameObject>();
 	public int scene;
 
@@ -219,7 +219,7 @@ public class Host {
 		}
 	}
 
-	public string Show () {
+	string Show () {
 		StringBuilder s = new StringBuilder();
 		s.AppendFormat("scene {0} ({1})  timeScale {2}  levelvalue {3}\n", scenes[scene], scene, Time.timeScale, PlayerPrefs.GetInt("levelvalue"));
 		s.AppendLine("shown: " + string.Join(", ", panels.Where(p => p.activeSelf).Select(p => p.name)));
