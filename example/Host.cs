@@ -152,10 +152,10 @@ public class Host {
 		Send("FixedUpdate");
 	}
 
-	void Send (string message, object value = null) {
+	void Send (string message) {
 		foreach (GameObject o in objects)
 			if (o.activeSelf)
-				o.SendMessage(message, value);
+				o.SendMessage(message);
 	}
 
 	GameObject Make (string name, params Type[] scripts) {
