@@ -72,6 +72,7 @@ public class level_E5manager : MonoBehaviour {
 			{
 
 				Time.timeScale=0;
+				gamestart=false;
 				fail_panel.SetActive(true);
 
 				textTime= string.Format("{0:00}:{1:00}:{2:00}", 0, 0, 0);

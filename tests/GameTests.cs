@@ -98,12 +98,19 @@ public class GameTests {
 		Assert.Equal("01:44:00", Timefield(host));
 	}
 
+	// Once time is up the manager stops counting, so the fail block and its ads run once, not every frame.
 	[Fact]
-	public void TimeUpShowsTheFailPanel () {
-		Host host = Level(2);
-		host.Command("run 105");
-		AssertStopped(host, "fail_panel");
-		Assert.Equal("00:00:00", Timefield(host));
+	public void TimeUpShowsTheFailPanelOnce () {
+		int[] levelvalues = { 0, 2, 5, 7, 9 };
+		int[] seconds = { 150, 105, 135, 130, 270 };
+		for (int i = 0; i < levelvalues.Length; i++) {
+			Host host = Level(levelvalues[i]);
+			host.Command("run " + seconds[i]);
+			AssertStopped(host, "fail_panel");
+			Assert.Equal("00:00:00", Timefield(host));
+			MonoBehaviour manager = host.Find("manager").GetComponent<MonoBehaviour>();
+			Assert.False((bool)manager.GetType().GetField("gamestart").GetValue(manager));
+		}
 	}
 
 	[Fact]
