@@ -98,7 +98,7 @@ public class level_A1manager : MonoBehaviour {
 		}
 
 
-		if (levelcomplete.iscmplt)
+		if (levelcomplete.iscomplete)
 		{
 			truk.GetComponent<CarControllerV2>().dashBoard=false;
 			p_button.SetActive(false);

@@ -104,7 +104,7 @@ public class level_B2manager : MonoBehaviour {
 		}
 
 
-		if (levelcomplete.iscmplt)
+		if (levelcomplete.iscomplete)
 		{
 			truk.GetComponent<CarControllerV2>().dashBoard=false;
 			p_button.SetActive(false);

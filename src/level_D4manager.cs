@@ -96,7 +96,7 @@ public class level_D4manager : MonoBehaviour {
 		}
 
 
-		if (levelcomplete.iscmplt)
+		if (levelcomplete.iscomplete)
 		{
 			truk.GetComponent<CarControllerV2>().dashBoard=false;
 			p_button.SetActive(false);

@@ -90,7 +90,7 @@ public class level_E5manager : MonoBehaviour {
 		}
 
 
-		if (levelcomplete.iscmplt)
+		if (levelcomplete.iscomplete)
 		{
 			truk.GetComponent<CarControllerV2>().dashBoard=false;
 			p_button.SetActive(false);

@@ -97,7 +97,7 @@ public class level_c3manager : MonoBehaviour {
 		}
 
 
-		if (levelcomplete.iscmplt)
+		if (levelcomplete.iscomplete)
 		{
 			truk.GetComponent<CarControllerV2>().dashBoard=false;
 			p_button.SetActive(false);

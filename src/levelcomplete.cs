@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class levelcomplete : MonoBehaviour {
 	
-	public static bool iscmplt;
+	public static bool iscomplete;
 	public GameObject lvl_complete;
 	public int val;
 
@@ -10,7 +10,7 @@ public class levelcomplete : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		iscmplt=false;
+		iscomplete=false;
 		
 	}
 	
@@ -31,7 +31,7 @@ public class levelcomplete : MonoBehaviour {
 			Time.timeScale=0;
 			lvl_complete.SetActive (true);
 
-			iscmplt=true;
+			iscomplete=true;
 			
 			AdsManagerLhr.Instace.DestroyNativeSmallTopCentre();
 			AdsManagerLhr.Instace.ShowNativeSmallTopLeft();

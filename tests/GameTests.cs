@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The scripts keep static state (PlayerPrefs, Time, levelcomplete.iscmplt), so the tests run one at a time.
+// The scripts keep static state (PlayerPrefs, Time, levelcomplete.iscomplete), so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class GameTests {
